@@ -31,7 +31,7 @@ public class Shoot : MonoBehaviour
     /// </summary>
     void Fire()
     {
-        var bulletObject = Instantiate(BulletPrefab, SpawnPoint.position, Quaternion.identity) as GameObject;
+        var bulletObject = Instantiate(BulletPrefab, SpawnPoint.position, Quaternion.identity);
         // Aim is measured from SpawnPoint, while GetAngle measures from relativePoint.
         var direction = GetPath(SpawnPoint.position);
         Debug.Log(direction);
