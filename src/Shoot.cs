@@ -58,8 +58,7 @@ public class Shoot : MonoBehaviour
     public Vector2 GetPath(Vector2 relPoint)
     {
         Vector2 mouseWorld = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        var origin = new Vector2(relPoint.x, relPoint.y);
-        return (mouseWorld - origin).normalized;
+        return (mouseWorld - relPoint).normalized;
     }
 
     /// <summary>
