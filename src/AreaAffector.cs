@@ -20,7 +20,7 @@ public class AreaAffector : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Colour is written only when IsOn changes, so the first update paints OffColor only if
+        // Colour is written only when IsOn changes, so the first update paints OnColor only if
         // IsOn starts true.
         if (IsOn != WasOn)
         {
